@@ -67,7 +67,9 @@ public class GameTests {
 		Assert.All (enemies, e => Assert.InRange ((e.transform.position - player.transform.position).magnitude, 1, 170));
 		Assert.Equal ("Wave 2", text.text);
 		Object.Destroy (enemies[0]);
-		Engine.Run (2.5f);
+		Engine.Run (1);
+		Assert.InRange (text.color.a, 0.4f, 0.6f);
+		Engine.Run (1.5f);
 		Assert.Single (GameObject.FindGameObjectsWithTag ("Respawn"));
 		Assert.True (text.color.a <= 0);
 		Object.Destroy (enemies[1]);
@@ -223,18 +225,25 @@ public class GameTests {
 		var ship = Load (2);
 		var mover = ship.GetComponent<ShipMover> ();
 		Input.axes["Vertical"] = 1;
-		Engine.Run (0.02f);
-		Input.axes["Vertical"] = 0;
 		ship.transform.eulerAngles = new Vector3 (0, 90, 0);
-		Engine.Run (0.02f);
+		Engine.Run (0.04f);
 		float withTheWind = mover.spead;
 		ship.transform.eulerAngles = new Vector3 (0, 270, 0);
 		Engine.Run (0.02f);
 		Assert.Equal (1, withTheWind, 1);
 		Assert.Equal (0, mover.spead, 1);
+		Input.axes["Vertical"] = 0;
+		ship.transform.eulerAngles = new Vector3 (0, 90, 0);
+		Engine.Run (0.04f);
+		Assert.Equal (0, mover.spead, 1);
 		Input.axes["Horizontal"] = 1;
 		Engine.Run (1);
-		Assert.True (Turned (270, ship.transform.eulerAngles.y) < -1);
+		Input.axes["Horizontal"] = 0;
+		Engine.Run (0.02f);
+		float heading = ship.transform.eulerAngles.y;
+		Engine.Run (1);
+		Assert.True (Turned (90, heading) < -0.5f);
+		Assert.Equal (heading, ship.transform.eulerAngles.y, 1);
 	}
 
 	[Fact]

@@ -12,7 +12,7 @@ public class BasicShipController : MonoBehaviour
 
 	void Update ()
 	{
-		ship.turningfactor += Input.GetAxis ("Horizontal");
-		ship.sailfactor += Input.GetAxis ("Vertical");
+		ship.turningfactor = Input.GetAxis ("Horizontal");
+		ship.sailfactor = Input.GetAxis ("Vertical");
 	}
 }

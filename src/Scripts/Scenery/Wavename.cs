@@ -21,7 +21,7 @@ public class Wavename : MonoBehaviour {
 			opacity -= (1/2f)*255*Time.deltaTime;
 
 		Color color = text.color;
-		color.a = opacity;
+		color.a = opacity / 255;
 		text.color = color;
 	}
 
