@@ -23,10 +23,10 @@ public class ShipAI : MonoBehaviour
 			mover.spead = 0;
 		} else {
 			Vector3 T = Target.transform.position - transform.position;
-			Vector3 absT = transform.InverseTransformDirection (T); // transforms T from global coordinates to local coordinates
+			Vector3 localT = transform.InverseTransformDirection (T); // transforms T from global coordinates to local coordinates
 			mover.spead = aispead; 
 			//ai turns damp in an attemp to remove the noodlesnake 
-			mover.turningfactor = Mathf.Sign (absT.x) * Mathf.Min (maxaiturnfactor, aiturnfactordamping * Mathf.Rad2Deg * Mathf.Acos (absT.z / Mathf.Sqrt (absT.z * absT.z + absT.x * absT.x)));
+			mover.turningfactor = Mathf.Sign (localT.x) * Mathf.Min (maxaiturnfactor, aiturnfactordamping * Mathf.Rad2Deg * Mathf.Acos (localT.z / Mathf.Sqrt (localT.z * localT.z + localT.x * localT.x)));
 		}
 	}
 	void setToClosestTarget ()
@@ -47,15 +47,15 @@ public class ShipAI : MonoBehaviour
 
 	void setToWeakestTarget ()
 	{
-		int distance = int.MaxValue;
+		int weakest = int.MaxValue;
 		foreach (var go in GameObject.FindGameObjectsWithTag("Ship")) {
 			if (go.GetComponent<Ship> () == null || go.GetComponent<Ship> ().team == ship.team) {
 				continue;
 			}
 			var s = go.GetComponent<Ship> ().strength;
-			if (s < distance) {
+			if (s < weakest) {
 				Target = go;
-				distance = s;
+				weakest = s;
 			}
 		}
 	}

@@ -125,8 +125,8 @@ public class Clickables : MonoBehaviour {
 		transform.Find("sail").localPosition = position;
 		transform.Find("sail").localScale = scale;
 		transform.Find("windsail").rotation = Quaternion.LookRotation( global.wind );
-		var strength = transform.Find ("hornOnStick").Find ("blowhorn").Find ("vikingcount").Find ("text");
-		strength.GetComponent<TextMesh> ().text = shipStats.strength.ToString ();
+		var vikingcount = transform.Find ("hornOnStick").Find ("blowhorn").Find ("vikingcount").Find ("text");
+		vikingcount.GetComponent<TextMesh> ().text = shipStats.strength.ToString ();
 		transform.Find ("hornOnStick").Find ("horn").GetComponent<Renderer> ().enabled = rallyTime + 10 < Time.time;
 
 		// Update ship speed based on display
