@@ -27,10 +27,8 @@ public class Ship : MonoBehaviour
 	void Update ()
 	{
 		if (strength < maxStrength) {
-			{
-				if (UnityEngine.Random.value < 0.3 * Time.deltaTime) {
-					strength += 1;
-				}
+			if (UnityEngine.Random.value < 0.3 * Time.deltaTime) {
+				strength += 1;
 			}
 		}
 		//Update text
